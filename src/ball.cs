@@ -1,0 +1,20 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class ball : UnityEngine.MonoBehaviour
+{
+    public ball()
+    {
+    }
+    public virtual void Update()
+    {
+        if (Gunpowder.Input.GetButton(("Fire1") as object))
+            ((UnityEngine.Component)this).renderer.enabled = false;
+    }
+    public virtual void Main()
+    {
+    }
+}
