@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
-using Boo.Lang;
 
 [Serializable]
 public class Host
@@ -17,7 +16,7 @@ public class Host
 	public static int Play<T>() where T : Gunpowder, new()
 	{
 		List<MonoBehaviour> scripts = Load<T>("test");
-		while (Application.levelToLoad != null || Gunpowder.simulationsToRun.length > 0 || !Gunpowder.currentSimulation.Equals(new Hash()))
+		while (Application.levelToLoad != null || Gunpowder.simulationsToRun.length > 0 || Gunpowder.currentSimulation.Count > 0)
 		{
 			foreach (MonoBehaviour script in scripts)
 			{

@@ -9,27 +9,6 @@ namespace Boo.Lang
 	[Serializable]
 	public class Hash : Hashtable
 	{
-		public override bool Equals(object other)
-		{
-			Hash hash = other as Hash;
-			if (hash == null || hash.Count != Count)
-			{
-				return false;
-			}
-			foreach (DictionaryEntry entry in this)
-			{
-				if (!hash.ContainsKey(entry.Key) || !object.Equals(hash[entry.Key], entry.Value))
-				{
-					return false;
-				}
-			}
-			return true;
-		}
-
-		public override int GetHashCode()
-		{
-			return Count;
-		}
 	}
 
 	[AttributeUsage(AttributeTargets.All)]

@@ -107,12 +107,21 @@ public class GunpowderTests
 		}
 	}
 
+	public class OnlyPendingSpec : Gunpowder
+	{
+		public override void run()
+		{
+			it("is pending");
+		}
+	}
+
 	[Fact]
 	public void CountsPendingTestsAndSkipsTheBodyOfXit()
 	{
 		string log = Play<PendingSpec>(0);
 		Assert.Equal(new string[] { "it" }, seen);
 		Assert.Contains("PASS: 3 tests, 0 failures, 2 pending, ", log);
+		Assert.Contains("PASS: 1 tests, 0 failures, 1 pending, ", Play<OnlyPendingSpec>(0));
 	}
 
 	public class ExpectationSpec : Gunpowder
@@ -120,6 +129,10 @@ public class GunpowderTests
 		public override void run()
 		{
 			loadScene("test");
+			it("fails in a callback", (Action)delegate
+			{
+				Select("ball").simulate().buttonPress("Fire2", 1, (Action)delegate { expect(1).toEqual(4); });
+			});
 			it("fails twice", (Action)delegate
 			{
 				expect(1).toEqual(3);
@@ -128,6 +141,11 @@ public class GunpowderTests
 			it("passes", (Action)delegate
 			{
 				expect(1).toEqual(1);
+			});
+			it("fails now and in a callback", (Action)delegate
+			{
+				expect(1).toEqual(5);
+				Select("ball").simulate().buttonPress("Fire2", 1, (Action)delegate { expect(1).toEqual(4); });
 			});
 		}
 	}
@@ -138,7 +156,7 @@ public class GunpowderTests
 		string log = Play<ExpectationSpec>(1);
 		Assert.Contains("Expected 1 to equal 3", log);
 		Assert.Contains("Expected True to be falsy", log);
-		Assert.Contains("FAIL: 2 tests, 1 failures, 0 pending, ", log);
+		Assert.Contains("FAIL: 4 tests, 3 failures, 0 pending, ", log);
 	}
 
 	public class MatcherSpec : Gunpowder

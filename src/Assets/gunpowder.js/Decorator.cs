@@ -14,7 +14,7 @@ public class Decorator
 	public virtual float GetAxis(object axis)
 	{
 		float num = 0f;
-		if (!RuntimeServices.EqualityOperator(Gunpowder.currentSimulation, new Hash()))
+		if (((Hashtable)Gunpowder.currentSimulation).Count != 0)
 		{
 			object obj = ((Hashtable)Gunpowder.currentSimulation)["direction"];
 			if (RuntimeServices.EqualityOperator(obj, "forward") && RuntimeServices.EqualityOperator(axis, "Vertical"))
@@ -45,7 +45,7 @@ public class Decorator
 
 	public virtual bool GetButton(object buttonName)
 	{
-		if (!RuntimeServices.EqualityOperator(Gunpowder.currentSimulation, new Hash()))
+		if (((Hashtable)Gunpowder.currentSimulation).Count != 0)
 		{
 			object obj = ((Hashtable)Gunpowder.currentSimulation)["button"];
 			return (RuntimeServices.EqualityOperator(obj, buttonName) ? 1 : 0) != 0;
@@ -61,7 +61,7 @@ public class Decorator
 	[DuckTyped]
 	public virtual object GetKey(object keyName)
 	{
-		if (!RuntimeServices.EqualityOperator(Gunpowder.currentSimulation, new Hash()))
+		if (((Hashtable)Gunpowder.currentSimulation).Count != 0)
 		{
 			object obj = ((Hashtable)Gunpowder.currentSimulation)["key"];
 			return (RuntimeServices.EqualityOperator(obj, keyName) ? 1 : 0) != 0;

@@ -126,9 +126,9 @@ public class Gunpowder : MonoBehaviour
 				return;
 			}
 			runNextTest();
-			updateTestResults();
 			if (simulationsToRun.length == 0)
 			{
+				updateTestResults();
 				gunpowder.resetScene();
 			}
 		}
@@ -142,11 +142,11 @@ public class Gunpowder : MonoBehaviour
 	public virtual void Update()
 	{
 		Gunpowder gunpowder = this;
-		if (simulationsToRun.length == 0 && RuntimeServices.EqualityOperator(currentSimulation, new Hash()))
+		if (simulationsToRun.length == 0 && ((Hashtable)currentSimulation).Count == 0)
 		{
 			return;
 		}
-		if (RuntimeServices.EqualityOperator(currentSimulation, new Hash()))
+		if (((Hashtable)currentSimulation).Count == 0)
 		{
 			object value = simulationsToRun.Shift();
 			if (!(value is Hash))
@@ -164,6 +164,7 @@ public class Gunpowder : MonoBehaviour
 		currentSimulation = new Hash();
 		if (simulationsToRun.length == 0)
 		{
+			updateTestResults();
 			gunpowder.resetScene();
 		}
 	}
@@ -178,6 +179,7 @@ public class Gunpowder : MonoBehaviour
 		UnityEngine.Debug.Log("Running Gunpowder specs...");
 		run();
 		testCount = checked(testCount + testsToRun.length);
+		testsFinished = testsToRun.length == 0;
 		Start();
 	}
 
