@@ -11,8 +11,8 @@ public class ball : UnityEngine.MonoBehaviour
     }
     public virtual void Update()
     {
-        if (Gunpowder.Input.GetButton(("Fire1") as object))
-            ((UnityEngine.Component)this).renderer.enabled = false;
+        if (Gunpowder.Input.GetButton("Fire1"))
+            renderer.enabled = false;
     }
     public virtual void Main()
     {

@@ -11,8 +11,8 @@ public class box : UnityEngine.MonoBehaviour
     }
     public virtual void Update()
     {
-        if (Boo.Lang.Runtime.RuntimeServices.ToBool(Gunpowder.Input.GetKey(("h") as object)))
-            ((UnityEngine.Component)this).renderer.enabled = false;
+        if (RuntimeServices.ToBool(Gunpowder.Input.GetKey("h")))
+            renderer.enabled = false;
     }
     public virtual void Main()
     {
