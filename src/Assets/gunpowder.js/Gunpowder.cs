@@ -85,10 +85,9 @@ public class Gunpowder : MonoBehaviour
 
 	public virtual Matcher match(object actual)
 	{
-		object actual2 = actual;
 		Hash hash = new Hash();
 		((Hashtable)hash).Add("showErrors", false);
-		return new Matcher(actual2, hash);
+		return new Matcher(actual, hash);
 	}
 
 	public virtual void xit(object name, object func)
@@ -117,7 +116,6 @@ public class Gunpowder : MonoBehaviour
 
 	public virtual void Start()
 	{
-		Gunpowder gunpowder = this;
 		if (!testsFinished)
 		{
 			if (testsToRun.length == 0)
@@ -129,7 +127,7 @@ public class Gunpowder : MonoBehaviour
 			if (simulationsToRun.length == 0)
 			{
 				updateTestResults();
-				gunpowder.resetScene();
+				resetScene();
 			}
 		}
 		else
@@ -141,7 +139,6 @@ public class Gunpowder : MonoBehaviour
 
 	public virtual void Update()
 	{
-		Gunpowder gunpowder = this;
 		if (simulationsToRun.length == 0 && ((Hashtable)currentSimulation).Count == 0)
 		{
 			return;
@@ -165,7 +162,7 @@ public class Gunpowder : MonoBehaviour
 		if (simulationsToRun.length == 0)
 		{
 			updateTestResults();
-			gunpowder.resetScene();
+			resetScene();
 		}
 	}
 

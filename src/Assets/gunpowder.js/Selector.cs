@@ -11,13 +11,12 @@ public class Selector
 
 	public Selector(object selector)
 	{
-		Selector selector2 = this;
-		object selector3 = selector;
+		object name = selector;
 		if (!(selector is string))
 		{
-			selector3 = RuntimeServices.Coerce(selector3, typeof(string));
+			name = RuntimeServices.Coerce(name, typeof(string));
 		}
-		selector2._gameObject = GameObject.Find((string)selector3);
+		_gameObject = GameObject.Find((string)name);
 	}
 
 	public virtual void moveTo(object x, object y, object z)
