@@ -16,20 +16,20 @@ public class Decorator
 		float num = 0f;
 		if (((Hashtable)Gunpowder.currentSimulation).Count != 0)
 		{
-			object obj = ((Hashtable)Gunpowder.currentSimulation)["direction"];
-			if (RuntimeServices.EqualityOperator(obj, "forward") && RuntimeServices.EqualityOperator(axis, "Vertical"))
+			object direction = ((Hashtable)Gunpowder.currentSimulation)["direction"];
+			if (RuntimeServices.EqualityOperator(direction, "forward") && RuntimeServices.EqualityOperator(axis, "Vertical"))
 			{
 				num = 0.1f;
 			}
-			else if (RuntimeServices.EqualityOperator(obj, "backward") && RuntimeServices.EqualityOperator(axis, "Vertical"))
+			else if (RuntimeServices.EqualityOperator(direction, "backward") && RuntimeServices.EqualityOperator(axis, "Vertical"))
 			{
 				num = -0.1f;
 			}
-			else if (RuntimeServices.EqualityOperator(obj, "left") && RuntimeServices.EqualityOperator(axis, "Horizontal"))
+			else if (RuntimeServices.EqualityOperator(direction, "left") && RuntimeServices.EqualityOperator(axis, "Horizontal"))
 			{
 				num = -0.1f;
 			}
-			else if (RuntimeServices.EqualityOperator(obj, "right") && RuntimeServices.EqualityOperator(axis, "Horizontal"))
+			else if (RuntimeServices.EqualityOperator(direction, "right") && RuntimeServices.EqualityOperator(axis, "Horizontal"))
 			{
 				num = 0.1f;
 			}
@@ -47,8 +47,8 @@ public class Decorator
 	{
 		if (((Hashtable)Gunpowder.currentSimulation).Count != 0)
 		{
-			object obj = ((Hashtable)Gunpowder.currentSimulation)["button"];
-			return (RuntimeServices.EqualityOperator(obj, buttonName) ? 1 : 0) != 0;
+			object button = ((Hashtable)Gunpowder.currentSimulation)["button"];
+			return (RuntimeServices.EqualityOperator(button, buttonName) ? 1 : 0) != 0;
 		}
 		object buttonName2 = buttonName;
 		if (!(buttonName is string))
@@ -63,8 +63,8 @@ public class Decorator
 	{
 		if (((Hashtable)Gunpowder.currentSimulation).Count != 0)
 		{
-			object obj = ((Hashtable)Gunpowder.currentSimulation)["key"];
-			return (RuntimeServices.EqualityOperator(obj, keyName) ? 1 : 0) != 0;
+			object key = ((Hashtable)Gunpowder.currentSimulation)["key"];
+			return (RuntimeServices.EqualityOperator(key, keyName) ? 1 : 0) != 0;
 		}
 		return RuntimeServices.Invoke(typeof(UnityEngine.Input), "GetKey", new object[1] { keyName });
 	}

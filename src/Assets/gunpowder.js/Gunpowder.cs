@@ -69,10 +69,10 @@ public class Gunpowder : MonoBehaviour
 
 	public virtual void describe(object name, object func)
 	{
-		int num = beforesToRun.length;
+		int outerBefores = beforesToRun.length;
 		RuntimeServices.InvokeCallable(func, new object[0]);
-		int num2 = beforesToRun.length;
-		for (int i = 0; i < checked(num2 - num); i = checked(i + 1))
+		int allBefores = beforesToRun.length;
+		for (int i = 0; i < checked(allBefores - outerBefores); i = checked(i + 1))
 		{
 			beforesToRun.Pop();
 		}
@@ -186,8 +186,8 @@ public class Gunpowder : MonoBehaviour
 		{
 			testsFinished = true;
 		}
-		object obj = testsToRun.Shift();
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(RuntimeServices.GetSlice(obj, string.Empty, new object[1] { "befores" }));
+		object test = testsToRun.Shift();
+		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(RuntimeServices.GetSlice(test, string.Empty, new object[1] { "befores" }));
 		checked
 		{
 			while (enumerator.MoveNext())
@@ -196,7 +196,7 @@ public class Gunpowder : MonoBehaviour
 				RuntimeServices.InvokeCallable(current, new object[0]);
 				UnityRuntimeServices.Update(enumerator, current);
 			}
-			RuntimeServices.InvokeCallable(RuntimeServices.GetSlice(obj, string.Empty, new object[1] { "test" }), new object[0]);
+			RuntimeServices.InvokeCallable(RuntimeServices.GetSlice(test, string.Empty, new object[1] { "test" }), new object[0]);
 		}
 	}
 

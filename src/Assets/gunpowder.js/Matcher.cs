@@ -66,20 +66,19 @@ public class Matcher
 
 	public virtual Matcher toExist()
 	{
-		bool flag = !RuntimeServices.EqualityOperator(_actual, null);
-		if (flag)
+		bool exists = !RuntimeServices.EqualityOperator(_actual, null);
+		if (exists)
 		{
-			flag = !RuntimeServices.EqualityOperator(UnityRuntimeServices.GetTypeOf(_actual), typeof(Null));
+			exists = !RuntimeServices.EqualityOperator(UnityRuntimeServices.GetTypeOf(_actual), typeof(Null));
 		}
-		bool flag2 = flag;
 		if (RuntimeServices.ToBool(_negate))
 		{
-			if (flag2)
+			if (exists)
 			{
 				failed(RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", "Expected ", _actual), " not to exist"));
 			}
 		}
-		else if (!flag2)
+		else if (!exists)
 		{
 			failed(RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", "Expected ", _actual), " to exist"));
 		}
