@@ -14,7 +14,7 @@ public class Decorator
 	public virtual float GetAxis(object axis)
 	{
 		float num = 0f;
-		if (((Hashtable)Gunpowder.currentSimulation).Count != 0)
+		if (Gunpowder.currentSimulation.Count != 0)
 		{
 			object direction = ((Hashtable)Gunpowder.currentSimulation)["direction"];
 			if (RuntimeServices.EqualityOperator(direction, "forward") && RuntimeServices.EqualityOperator(axis, "Vertical"))
@@ -45,7 +45,7 @@ public class Decorator
 
 	public virtual bool GetButton(object buttonName)
 	{
-		if (((Hashtable)Gunpowder.currentSimulation).Count != 0)
+		if (Gunpowder.currentSimulation.Count != 0)
 		{
 			object button = ((Hashtable)Gunpowder.currentSimulation)["button"];
 			return (RuntimeServices.EqualityOperator(button, buttonName) ? 1 : 0) != 0;
@@ -61,7 +61,7 @@ public class Decorator
 	[DuckTyped]
 	public virtual object GetKey(object keyName)
 	{
-		if (((Hashtable)Gunpowder.currentSimulation).Count != 0)
+		if (Gunpowder.currentSimulation.Count != 0)
 		{
 			object key = ((Hashtable)Gunpowder.currentSimulation)["key"];
 			return (RuntimeServices.EqualityOperator(key, keyName) ? 1 : 0) != 0;

@@ -139,11 +139,11 @@ public class Gunpowder : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (simulationsToRun.length == 0 && ((Hashtable)currentSimulation).Count == 0)
+		if (simulationsToRun.length == 0 && currentSimulation.Count == 0)
 		{
 			return;
 		}
-		if (((Hashtable)currentSimulation).Count == 0)
+		if (currentSimulation.Count == 0)
 		{
 			object value = simulationsToRun.Shift();
 			if (!(value is Hash))
